@@ -1,0 +1,63 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace ModServTCP
+{
+    public partial class RTUInfoForm : Form
+    {
+        /// <summary>
+        /// Builds a one-time snapshot of every unit, enabled or not; it is not refreshed while the
+        /// form stays open.
+        /// </summary>
+        public RTUInfoForm()
+        {
+            InitializeComponent();
+            ArrayList _rtuList = Modbus.gRef.GetRTUUIDList(Modbus.RTUEnableStatus.Both);
+
+            // Items are created first with the UID as their text, so the sub-items added below
+            // fill the remaining columns in header order.
+            ListViewItem[] itemsArray = new ListViewItem[_rtuList.Count];
+            for (int i = 0; i < itemsArray.Count(); i++)
+                itemsArray[i] = new ListViewItem(_rtuList[i].ToString());
+            for (int i = 0; i < _rtuList.Count; i++)
+            {
+                bool enFlag;
+                int uid = (int)_rtuList[i];
+                // A UID that is gone by the time of this lookup is shown as Disable.
+                if (!Modbus.gRef.GetRTUEnableStatus(uid, out enFlag))
+                    enFlag = false;
+                string enDis;
+                if (enFlag)
+                    enDis = "Enable";
+                else
+                    enDis = "Disable";
+                int diNo, cNo, irNo, hrNo;
+                ArrayList temp;
+                // Counts come from reading every point of each type, so units with large databases
+                // make this form slow to open.
+                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.Bool);
+                diNo = temp.Count;
+                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.Coil);
+                cNo = temp.Count;
+                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.InputRegister);
+                irNo = temp.Count;
+                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.HoldingRegister);
+                hrNo = temp.Count;
+                ListViewItem _item = itemsArray[i];
+                
+                _item.SubItems.Add(enDis);
+                _item.SubItems.Add(diNo.ToString());
+                _item.SubItems.Add(cNo.ToString());
+                _item.SubItems.Add(irNo.ToString());
+                _item.SubItems.Add(hrNo.ToString());
+                               
+            }
+            dataListView.Items.AddRange(itemsArray);
+
+              
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace ARTS_Modbus.Properties
+{
+    
+    
+    internal sealed class Settings
+    {
+        
+        public Settings()
+        {
+        }
+        
+        private void SettingChangingEventHandler(object sender, global::System.Configuration.SettingChangingEventArgs e)
+        {
+        }
+        
+        private void SettingsSavingEventHandler(object sender, global::System.ComponentModel.CancelEventArgs e)
+        {
+        }
+    }
+}

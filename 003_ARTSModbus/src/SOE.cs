@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using ARTS_MODIntf;
+
+namespace ARTS_Modbus
+{
+    /// <summary>
+    /// Holds timestamped events in a thread-safe queue capped at 100 entries.
+    /// </summary>
+    class SOE
+    {
+        static int maxSize = 100;
+        Queue soeData;
+
+  
+        public SOE()
+        {
+            soeData = SynchQueue.Create();
+        }
+
+        /// <summary>
+        /// When the queue is full, the oldest event is dropped before the new one is added.
+        /// </summary>
+        public void AddEvent(object _eventData)
+        {
+            //we have to check the size
+            if (soeData.Count >= maxSize)
+                soeData.Dequeue();
+
+            GeneralDef.SOEDataElement soedataElement;
+
+            soedataElement.eventData = _eventData;
+            soedataElement.eventTime = DateTime.Now;
+
+            soeData.Enqueue(soedataElement);
+
+        }
+        public void ReadSOE(out ArrayList _soe)
+        {
+            _soe = new ArrayList();
+
+            // Reading drains the queue, so each event is returned only once.
+            while (soeData.Count > 0)
+			{
+                GeneralDef.SOEDataElement currSoE = (GeneralDef.SOEDataElement)soeData.Dequeue();
+                _soe.Add(currSoE);
+			}
+            
+        }
+
+    }
+}
