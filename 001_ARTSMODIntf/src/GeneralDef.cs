@@ -129,6 +129,17 @@ namespace ARTS_MODIntf
             StoC = 1
         };
 
+        /// <summary>
+        /// Modbus exception codes sent back in an exception reply.
+        /// </summary>
+        public enum ExceptionCode
+        {
+            Excep01 = 1,    // illegal function
+            Excep02 = 2,    // illegal data address
+            Excep03 = 3,    // illegal data value
+            Excep04 = 4     // slave device failure
+        };
+
         [DataContract()]
         public struct PointSOEDataElement 
         {

@@ -148,24 +148,24 @@ namespace ARTS_Modbus
             DatabaseElement dbElement;
             switch (_dataType)
             {
-                case GeneralDef.DataType.COIL_STATUS:   //correct storage
+                case GeneralDef.DataType.Coil:   //correct storage
                     // Only the upper bound is checked. Callers pass addresses decoded from two
                     // unsigned bytes, so they are never negative.
                     if (_address >= cDBSize)
                         return false;
                     dbElement = coils[_address];
                     return dbElement.Read(out _value);
-                case GeneralDef.DataType.DISCRETE_INPUT:    //correct storage
+                case GeneralDef.DataType.DiscreteInput:    //correct storage
                     if (_address >= diDBSize)
                         return false;
                     dbElement = disctreteInputs[_address];
                     return dbElement.Read(out _value);
-                case GeneralDef.DataType.HOLDING_REGISTER:  //correct storage
+                case GeneralDef.DataType.HoldingRegister:  //correct storage
                     if (_address >= hrDBSize)
                         return false;
                     dbElement = holdingRegisters[_address];
                     return dbElement.Read(out _value);
-                case GeneralDef.DataType.INPUT_REGISTER:    //correct storage
+                case GeneralDef.DataType.InputRegister:    //correct storage
                     if (_address >= irDBSize)
                         return false;
                     dbElement = inputRegisters[_address];
@@ -191,22 +191,22 @@ namespace ARTS_Modbus
             DatabaseElement dbElement;
             switch (_dataType)
             {
-                case GeneralDef.DataType.COIL_STATUS:
+                case GeneralDef.DataType.Coil:
                     if (_address >= cDBSize)
                         return false;
                     dbElement = coils[_address];
                     break;
-                case GeneralDef.DataType.DISCRETE_INPUT:
+                case GeneralDef.DataType.DiscreteInput:
                     if (_address >= diDBSize)
                         return false;
                     dbElement = disctreteInputs[_address];
                     break;
-                case GeneralDef.DataType.HOLDING_REGISTER:
+                case GeneralDef.DataType.HoldingRegister:
                     if (_address >= hrDBSize)
                         return false;
                     dbElement = holdingRegisters[_address];
                     break;
-                case GeneralDef.DataType.INPUT_REGISTER:
+                case GeneralDef.DataType.InputRegister:
                     if (_address >= irDBSize)
                         return false;
                     dbElement = inputRegisters[_address];
@@ -249,16 +249,16 @@ namespace ARTS_Modbus
             // Setting a size of 0 makes every address in that table out of range.
             switch (_dataType)
             {
-                case GeneralDef.DataType.DISCRETE_INPUT:
+                case GeneralDef.DataType.DiscreteInput:
                      diDBSize = _size;
                     break;
-                case GeneralDef.DataType.COIL_STATUS:
+                case GeneralDef.DataType.Coil:
                     cDBSize = _size;
                     break;
-                case GeneralDef.DataType.INPUT_REGISTER:
+                case GeneralDef.DataType.InputRegister:
                     irDBSize = _size;
                     break;
-                case GeneralDef.DataType.HOLDING_REGISTER:
+                case GeneralDef.DataType.HoldingRegister:
                     hrDBSize = _size;
                     break;
                 default:
@@ -279,16 +279,16 @@ namespace ARTS_Modbus
             // into exception code 4.
             switch (_dataType)
             {
-                case GeneralDef.DataType.DISCRETE_INPUT:
+                case GeneralDef.DataType.DiscreteInput:
                     _size = diDBSize;
                     break;
-                case GeneralDef.DataType.COIL_STATUS:
+                case GeneralDef.DataType.Coil:
                     _size = cDBSize;
                     break;
-                case GeneralDef.DataType.INPUT_REGISTER:
+                case GeneralDef.DataType.InputRegister:
                     _size = irDBSize;
                     break;
-                case GeneralDef.DataType.HOLDING_REGISTER:
+                case GeneralDef.DataType.HoldingRegister:
                     _size = hrDBSize;
                     break;
                 default:
@@ -357,10 +357,10 @@ namespace ARTS_Modbus
             else
             {
                 DatabaseFile df = (DatabaseFile)files[_fileID];
-                // Every successful record write queues a FILE event, whether or not it is an
+                // Every successful record write queues a Record event, whether or not it is an
                 // alarm. The event address is the record number, not the file id.
                 GeneralDef.EventElement ee = new GeneralDef.EventElement();
-                ee.dataType = GeneralDef.DataType.FILE;
+                ee.dataType = GeneralDef.DataType.Record;
                 ee.address = _recordNo;
                 ee.value = _recordValue;
                 if (df.WriteRecord(_recordNo, _recordValue))
@@ -453,22 +453,22 @@ namespace ARTS_Modbus
             DatabaseElement dbElement;
             switch (_dataType)
             {
-                case GeneralDef.DataType.COIL_STATUS:
+                case GeneralDef.DataType.Coil:
                     if (_address >= cDBSize)
                         return false;
                     dbElement = coils[_address];
                     break;
-                case GeneralDef.DataType.DISCRETE_INPUT:
+                case GeneralDef.DataType.DiscreteInput:
                     if (_address >= diDBSize)
                         return false;
                     dbElement = disctreteInputs[_address];
                     break;
-                case GeneralDef.DataType.HOLDING_REGISTER:
+                case GeneralDef.DataType.HoldingRegister:
                     if (_address >= hrDBSize)
                         return false;
                     dbElement = holdingRegisters[_address];
                     break;
-                case GeneralDef.DataType.INPUT_REGISTER:
+                case GeneralDef.DataType.InputRegister:
                     if (_address >= irDBSize)
                         return false;
                     dbElement = inputRegisters[_address];
@@ -494,22 +494,22 @@ namespace ARTS_Modbus
             _dbElement = null;
             switch (_dataType)
             {
-                case GeneralDef.DataType.COIL_STATUS:
+                case GeneralDef.DataType.Coil:
                     if (_address >= cDBSize)
                         return false;
                     _dbElement = coils[_address];
                     break;
-                case GeneralDef.DataType.DISCRETE_INPUT:
+                case GeneralDef.DataType.DiscreteInput:
                     if (_address >= diDBSize)
                         return false;
                     _dbElement = disctreteInputs[_address];
                     break;
-                case GeneralDef.DataType.HOLDING_REGISTER:
+                case GeneralDef.DataType.HoldingRegister:
                     if (_address >= hrDBSize)
                         return false;
                     _dbElement = holdingRegisters[_address];
                     break;
-                case GeneralDef.DataType.INPUT_REGISTER:
+                case GeneralDef.DataType.InputRegister:
                     if (_address >= irDBSize)
                         return false;
                     _dbElement = inputRegisters[_address];

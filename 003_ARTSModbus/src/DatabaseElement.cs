@@ -22,7 +22,7 @@ namespace ARTS_Modbus
        public  DatabaseElement(AccessType _accessType)
        {
            accessType    = _accessType;
-           eventStatus   = EventType.Off;
+           eventStatus   = EventType.None;
            cos           = new COS();
            writeTag      = new WriteTag();
            soe           = new SOE();
@@ -35,7 +35,7 @@ namespace ARTS_Modbus
        }
 
        /// <summary>
-       /// Read-only points reject writes. A Forced point always raises an event; DataChange raises
+       /// Read-only points reject writes. An AnyWrite point always raises an event; OnChange raises
        /// one only when the value differs. Change count and history update only on an actual
        /// change, so writing the same value twice counts once.
        /// </summary>
@@ -44,9 +44,9 @@ namespace ARTS_Modbus
            _eventRequired = false;
            if (accessType == AccessType.ReadWrite)
            {
-               if (eventStatus == EventType.Forced)
+               if (eventStatus == EventType.AnyWrite)
                    _eventRequired = true;
-               else if (((data != _data) && (eventStatus == EventType.DataChange)))
+               else if (((data != _data) && (eventStatus == EventType.OnChange)))
                    _eventRequired = true;
                if (data != _data)
                {

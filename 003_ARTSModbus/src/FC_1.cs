@@ -30,7 +30,7 @@ namespace ARTS_Modbus
 
             int dbSize = 0;
 
-            if (!database.GetDatabaseSize(GeneralDef.DataType.Bit, out dbSize))
+            if (!database.GetDatabaseSize(GeneralDef.DataType.Coil, out dbSize))
             {
                 ExceptionResponse response =
                     new ExceptionResponse(129,
@@ -73,7 +73,7 @@ namespace ARTS_Modbus
 
             for (int i = 0; i < _quantityOfPts; i++)
             {
-                database.ReadData(GeneralDef.DataType.Bit, _startAddress + i, out data);
+                database.ReadData(GeneralDef.DataType.Coil, _startAddress + i, out data);
 
                 byte bitToMask = 1;
                 int modIndex = (i % 8);
@@ -86,7 +86,7 @@ namespace ARTS_Modbus
             }
 
 
-            ReadResponse response2 = new ReadResponse((int)GeneralDef.DataType.Bit,
+            ReadResponse response2 = new ReadResponse((int)GeneralDef.DataType.Coil,
                                                       respLen,
                                                       respData,
                                                       _requestInfo,

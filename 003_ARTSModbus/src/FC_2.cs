@@ -28,7 +28,7 @@ namespace ARTS_Modbus
 
             Database db = _rtu.GetDatabase();
             int dbSize=0;
-            bool brslt = db.GetDatabaseSize(GeneralDef.DataType.DISCRETE_INPUT, out dbSize);
+            bool brslt = db.GetDatabaseSize(GeneralDef.DataType.DiscreteInput, out dbSize);
             if (!brslt) //could not get database size, return exception
             {
                 er = new ExceptionResponse(2 + 128, 4, _requestInfo, _rtu);
@@ -58,7 +58,7 @@ namespace ARTS_Modbus
             for (int i = 0; i < nop; i++)
             {
                 //read bit by bit
-                db.ReadData(GeneralDef.DataType.DISCRETE_INPUT, sa + i, out outVal);
+                db.ReadData(GeneralDef.DataType.DiscreteInput, sa + i, out outVal);
                 int mask = 0x01;
                 // Input i goes to byte i / 8 at bit i % 8. For example, i = 9 sets byte 1, bit
                 // 0x02.

@@ -33,7 +33,7 @@ namespace ARTS_Modbus
 
             Database db = _rtu.GetDatabase();
             int dbSize;
-            bool brslt = db.GetDatabaseSize(GeneralDef.DataType.HOLDING_REGISTER, out dbSize);
+            bool brslt = db.GetDatabaseSize(GeneralDef.DataType.HoldingRegister, out dbSize);
             if (!brslt) //could not get database size, return exception
             {
                 er = new ExceptionResponse(22 + 128, 4, _requestInfo,_rtu);
@@ -47,7 +47,7 @@ namespace ARTS_Modbus
             }
             //read the word of register
             int val = 0;
-            db.ReadData(GeneralDef.DataType.HOLDING_REGISTER, ra, out val);
+            db.ReadData(GeneralDef.DataType.HoldingRegister, ra, out val);
             
             // Bits set in the AND mask keep their old value, and the other bits are taken from the
             // OR mask. For example, with val 0x0012, AND 0x00F2 and OR 0x0025, the result is
@@ -55,7 +55,7 @@ namespace ARTS_Modbus
             short newHregVal = (short)((val & andmask) | ormask & ~andmask);
             
             //write the word of register
-            db.WriteData(GeneralDef.DataType.HOLDING_REGISTER, ra, newHregVal);
+            db.WriteData(GeneralDef.DataType.HoldingRegister, ra, newHregVal);
             // The reply echoes the address and both masks.
             MaskResponse mr = new MaskResponse(22, ra, andmask, ormask, _requestInfo, _rtu);
             return AppLayer.ReturnCode.OK;

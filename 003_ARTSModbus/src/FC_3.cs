@@ -33,7 +33,7 @@ namespace ARTS_Modbus
 			int dbSize = 0;
             
 			//verify start address
-			bool brslt = db.GetDatabaseSize(GeneralDef.DataType.HOLDING_REGISTER, out dbSize);
+			bool brslt = db.GetDatabaseSize(GeneralDef.DataType.HoldingRegister, out dbSize);
 			if (!brslt)	//could not get database size, return exception
 			{
                 // Exception code 4 is sent when the store cannot report its holding register size.
@@ -64,7 +64,7 @@ namespace ARTS_Modbus
             for (int i = 0; i < nop; i++)
 			{
 				//read the word of register
-				db.ReadData(GeneralDef.DataType.HOLDING_REGISTER, sa + i, out outVal);
+				db.ReadData(GeneralDef.DataType.HoldingRegister, sa + i, out outVal);
 				// Each register is sent high byte first. A stored value of 0x1234 becomes the
 				// bytes 0x12, 0x34.
 				messageBody[2 * i] = (byte)(((short)outVal & 0xFF00) >> 8);

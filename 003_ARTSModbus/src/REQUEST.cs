@@ -72,7 +72,7 @@ namespace ARTS_Modbus
             }
             rtu.UpdateFCCOS(funcCode);
             rtu.UpdateFCSOE(funcCode, _recvdData);
-            rtu.InvokeDebug(funcCode, MessageDir.Request, _recvdData);
+            rtu.InvokeDebug(funcCode, MessageDir.CtoS, _recvdData);
             
             FunctionCode fc = (FunctionCode)fcMatrix[funcCode];
             // Handlers receive only the bytes after the function code; e.g. a 12-byte frame gives

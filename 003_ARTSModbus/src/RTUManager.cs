@@ -146,11 +146,11 @@ namespace ARTS_Modbus
 
         /// <summary>
         /// Blocks up to _timeout for an event; returns false on timeout, unknown key, or when the
-        /// queue was emptied between the wait and the dequeue. Outputs stay COIL/0/0 on failure.
+        /// queue was emptied between the wait and the dequeue. Outputs stay Coil/0/0 on failure.
         /// </summary>
         public bool PopEvent(Guid _rtuKey, out DataType _type, out int _address, out int _value, TimeSpan _timeout)
         {
-           _type     = DataType.COIL;
+           _type     = DataType.Coil;
            _address  = 0;
            _value    = 0;
            RTU rtu;
@@ -472,13 +472,13 @@ namespace ARTS_Modbus
         /// </summary>
         public bool ClearPointChangeNoAll(int _unitID)
         {
-            if (!ClearPointChangeNobyType(_unitID, DataType.DI))
+            if (!ClearPointChangeNobyType(_unitID, DataType.DiscreteInput))
                 return false;
-            if (!ClearPointChangeNobyType(_unitID, DataType.COIL))
+            if (!ClearPointChangeNobyType(_unitID, DataType.Coil))
                 return false;
-            if (!ClearPointChangeNobyType(_unitID, DataType.IR))
+            if (!ClearPointChangeNobyType(_unitID, DataType.InputRegister))
                 return false;
-            if (!ClearPointChangeNobyType(_unitID, DataType.HR))
+            if (!ClearPointChangeNobyType(_unitID, DataType.HoldingRegister))
                 return false;
             return true;
         }

@@ -39,7 +39,7 @@ namespace ARTS_Modbus
                 // The first payload byte is the function code; an empty payload would throw here
                 // when a remote unit is present.
                 int fc = _data[0];
-                rtu.InvokeDebug(fc, GeneralDef.MessageDir.Out, buff);
+                rtu.InvokeDebug(fc, GeneralDef.MessageDir.StoC, buff);
             }
 
             _requestInfo.GetConnection().Send(buff);

@@ -38,9 +38,9 @@ namespace ARTS_ModLite
 			try
 			{
 				logger = new Logger (ModuleName);
-				// _licenseValid is passed by ref so the licence check can set the constructor's
+				// _licenseValid is passed as out so the licence check sets the constructor's
 				// out result; it stays false if construction throws first.
-				license = new Lisencing (_noofRTUs, _advancedApplications, _clientID, ModuleName, _license, ref _licenseValid);
+				license = new Lisencing (_noofRTUs, _advancedApplications, _clientID, ModuleName, _license, out _licenseValid);
 				rtuManager = new RTUManager ();
 				connectionManager = new ConnectionManager (_serverOptions);
 				connectionManager.OpenListener (modbusTCPPrort);
