@@ -5,8 +5,8 @@ using System.ServiceModel.Description;
 namespace ARTS_MODIntf
 {
     /// <summary>
-    /// Operation names must be unique in a service contract; the two Ctreate overloads share a
-    /// name, so hosting this contract needs distinct Name values.
+    /// Operation names must be unique in a service contract, so the sized Ctreate overload has
+    /// its own operation Name.
     /// </summary>
     [ServiceContract]
     public interface IRTULink
@@ -19,7 +19,7 @@ namespace ARTS_MODIntf
         /// The counts size the discrete input, coil, input register and holding register tables of
         /// the new unit.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "CtreateSized")]
         bool Ctreate(
             int _unitID, 
             int _diNo,

@@ -130,11 +130,8 @@ namespace ARTS_Modbus
 
         public UInt32 GetBufferAvailableBytes()
         {
-            byte[] outValue = BitConverter.GetBytes((int)0);
-
-            connSocket.IOControl(FIONREAD, null, outValue);
-
-            UInt32 bytesAvailable = BitConverter.ToUInt32(outValue, 0);
+            // Socket.Available gives the same count as FIONREAD on every platform.
+            UInt32 bytesAvailable = (UInt32)connSocket.Available;
 
             return bytesAvailable;
         }

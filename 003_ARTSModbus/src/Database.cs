@@ -242,23 +242,30 @@ namespace ARTS_Modbus
         /// <returns>Returns true if successful, false otherwise</returns>
         public bool SetDatabaseSize(GeneralDef.DataType _dataType, int _size)
         {
-            // A size can range from 0 up to 65536, which is the length the default constructor
-            // allocates.
+            // A size can range from 0 up to the length of that type's table, at most 65536.
             if(_size < 0 || _size > NoofDataObjects)
                 return false;
             // Setting a size of 0 makes every address in that table out of range.
             switch (_dataType)
             {
                 case GeneralDef.DataType.DiscreteInput:
+                    if (_size > disctreteInputs.Length)
+                        return false;
                      diDBSize = _size;
                     break;
                 case GeneralDef.DataType.Coil:
+                    if (_size > coils.Length)
+                        return false;
                     cDBSize = _size;
                     break;
                 case GeneralDef.DataType.InputRegister:
+                    if (_size > inputRegisters.Length)
+                        return false;
                     irDBSize = _size;
                     break;
                 case GeneralDef.DataType.HoldingRegister:
+                    if (_size > holdingRegisters.Length)
+                        return false;
                     hrDBSize = _size;
                     break;
                 default:
@@ -426,9 +433,10 @@ namespace ARTS_Modbus
         public bool PopFifo(int _refPointer, out int _regValue)
         {
             _regValue = 0;
-            // The bound allows _refPointer to equal fifo.Count. The value returned is always 0.
-            if (_refPointer >= (fifo.Count + 1))
+            // The entry is read, not removed, so FC 24 can read entries by pointer.
+            if (_refPointer < 0 || _refPointer >= fifo.Count)
                 return false;
+            _regValue = (int)fifo[_refPointer];
             return true;
         }
 

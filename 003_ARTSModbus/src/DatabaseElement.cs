@@ -37,12 +37,13 @@ namespace ARTS_Modbus
        /// <summary>
        /// Read-only points reject writes. An AnyWrite point always raises an event; OnChange raises
        /// one only when the value differs. Change count and history update only on an actual
-       /// change, so writing the same value twice counts once.
+       /// change, so writing the same value twice counts once. A blocked point refuses writes
+       /// until it is released.
        /// </summary>
        public bool Write(int _data, out bool _eventRequired)
        {
            _eventRequired = false;
-           if (accessType == AccessType.ReadWrite)
+           if (accessType == AccessType.ReadWrite && writeTag.CheckPermission())
            {
                if (eventStatus == EventType.AnyWrite)
                    _eventRequired = true;
