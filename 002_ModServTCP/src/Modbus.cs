@@ -125,7 +125,7 @@ namespace ModServTCP
             {
                 eventElm.address = i;
                 eventElm.dataType = GeneralDef.DataType.Coil;
-                eventElm.eventType = GeneralDef.EventType.COV;
+                eventElm.eventType = GeneralDef.EventType.OnChange;
                 elmGrp.list.Add(eventElm);
             }
             GeneralDef.ResultGroup resGrp;
@@ -138,7 +138,7 @@ namespace ModServTCP
             {
                 eventElm.address = i;
                 eventElm.dataType = GeneralDef.DataType.InputRegister;
-                eventElm.eventType = GeneralDef.EventType.COV;
+                eventElm.eventType = GeneralDef.EventType.OnChange;
                 elmGrp1.list.Add(eventElm);
             }
             GeneralDef.ResultGroup resGrp1;
@@ -151,7 +151,7 @@ namespace ModServTCP
             {
                 eventElm.address = i;
                 eventElm.dataType = GeneralDef.DataType.HoldingRegister;
-                eventElm.eventType = GeneralDef.EventType.COV;
+                eventElm.eventType = GeneralDef.EventType.OnChange;
                 elmGrp2.list.Add(eventElm);
             }
             GeneralDef.ResultGroup resGrp2;
@@ -163,8 +163,8 @@ namespace ModServTCP
             for (int i = 0; i < _diNo; i++)
             {
                 eventElm.address = i;
-                eventElm.dataType = GeneralDef.DataType.Bool;
-                eventElm.eventType = GeneralDef.EventType.COV;
+                eventElm.dataType = GeneralDef.DataType.DiscreteInput;
+                eventElm.eventType = GeneralDef.EventType.OnChange;
                 elmGrp3.list.Add(eventElm);
             }
             GeneralDef.ResultGroup resGrp3;

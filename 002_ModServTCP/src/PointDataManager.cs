@@ -1,8 +1,20 @@
 using System;
 using System.Collections;
+using ARTS_MODIntf;
 
 namespace ModServTCP
 {
+	/// <summary>
+	/// Names one point of one RTU; it keys the managers' tables and travels in saved files.
+	/// </summary>
+	[Serializable]
+	public struct PointData
+	{
+		public int rtuUID;
+		public GeneralDef.DataType dataType;
+		public int pointAddr;
+	}
+
 	[Serializable]
 	public class Manager
 	{
@@ -98,6 +110,20 @@ namespace ModServTCP
 				if (i < _values.Count)
 					objects.Add(_keys[i], _values[i]);
 			}
+		}
+	}
+
+	/// <summary>
+	/// Holds the notes attached to points.
+	/// </summary>
+	[Serializable]
+	class NoteManager : Manager
+	{
+		public static NoteManager gRef;
+
+		public NoteManager()
+		{
+			gRef = this;
 		}
 	}
 

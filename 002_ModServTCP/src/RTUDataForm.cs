@@ -530,6 +530,8 @@ namespace ModServTCP
    [Serializable()]
    class Simul_Random : Simulator
    {
+      // Not saved: Random is not serializable under Mono; a loaded simulator makes a new one.
+      [NonSerialized]
       System.Random random;
 
       /// <summary>
@@ -559,6 +561,8 @@ namespace ModServTCP
             // period.
             lastProcTime = DateTime.Now;
 
+            if (random == null)
+               random = new Random();
             _newValue = random.Next(min, max);
             return true;
          }

@@ -71,8 +71,8 @@ namespace ModServTCP
                 string sDirection;
                 switch (_msgDir)
                 {
-                    case ARTS_MODIntf.GeneralDef.MessageDir.msgClientToServer: sDirection = "Clinet to Server"; break;
-                    case ARTS_MODIntf.GeneralDef.MessageDir.msgServerToClient: sDirection = "Server to Client"; break;
+                    case ARTS_MODIntf.GeneralDef.MessageDir.CtoS: sDirection = "Clinet to Server"; break;
+                    case ARTS_MODIntf.GeneralDef.MessageDir.StoC: sDirection = "Server to Client"; break;
                     default: sDirection = ""; break;
                 }
                 string sMsg = "";
@@ -87,7 +87,7 @@ namespace ModServTCP
                 if (debugListView.Items.Count >= 1000)
                     debugListView.Items.RemoveAt(debugListView.Items.Count - 1);
                 // Requests are drawn yellow and replies aqua.
-                if (_msgDir == ARTS_MODIntf.GeneralDef.MessageDir.msgClientToServer)
+                if (_msgDir == ARTS_MODIntf.GeneralDef.MessageDir.CtoS)
                     itm = new ListViewItem(new string[] { sTime, sDirection, _fc.ToString(), sMsg }, -1, Color.Empty, Color.Yellow, null);
                 else
                     itm = new ListViewItem(new string[] { sTime, sDirection, _fc.ToString(), sMsg }, -1, Color.Empty, Color.Aqua, null);

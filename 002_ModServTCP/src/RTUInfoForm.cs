@@ -38,7 +38,7 @@ namespace ModServTCP
                 ArrayList temp;
                 // Counts come from reading every point of each type, so units with large databases
                 // make this form slow to open.
-                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.Bool);
+                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.DiscreteInput);
                 diNo = temp.Count;
                 temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.Coil);
                 cNo = temp.Count;

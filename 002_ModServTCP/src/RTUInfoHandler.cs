@@ -35,7 +35,7 @@ namespace ModServTCP
                     rtuInfo.enableStatus = false;
 
                 ArrayList temp;
-                temp = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.Bool);
+                temp = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.DiscreteInput);
                 rtuInfo.diNo = temp.Count;
                 temp = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.Coil);
                 rtuInfo.cNo = temp.Count;

@@ -204,9 +204,9 @@ namespace ModServTCP
         public RTUSoEForm(int _uid)
         {
            currentAddress = 0;
-           // Stays InvalidValue until a point type is chosen, and Update queries with it as it
+           // Stays None until a point type is chosen, and Update queries with it as it
            // stands.
-           currentDataType = GeneralDef.DataType.InvalidValue;
+           currentDataType = GeneralDef.DataType.None;
 
             uid = _uid;
 

@@ -27,6 +27,9 @@ namespace ModServTCP
    public class Simulator : Obj
    {
       protected int min, max, rate;
+      // Not saved: Mono's SoapFormatter cannot read a DateTime field back, and a loaded
+      // simulator steps at once from the default time.
+      [NonSerialized]
       protected DateTime lastProcTime;
       protected SmulType type;
       protected string name;

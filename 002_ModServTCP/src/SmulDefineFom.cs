@@ -19,7 +19,7 @@ namespace ModServTCP
 			index = _index;
             // Discrete inputs and coils are single bits, so their range is 0 to 1; every other
             // point type uses 0 to 65535.
-            if ((_dataType == GeneralDef.DataType.DISCRETE_INPUT) || (_dataType == GeneralDef.DataType.COIL_STATUS))
+            if ((_dataType == GeneralDef.DataType.DiscreteInput) || (_dataType == GeneralDef.DataType.Coil))
                 maxValue = (int)Constants.MaxDValue;
             else
                 maxValue = (int)Constants.MaxAValue;
