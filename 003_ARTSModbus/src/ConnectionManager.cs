@@ -18,7 +18,8 @@ namespace ARTS_Modbus
 
         public ListenerInfo(Listener _listener)
         {
-            clientsNo = 0;
+            // The user that opens the listener is its first client.
+            clientsNo = 1;
             listener = _listener;
         }
 
@@ -69,12 +70,12 @@ namespace ARTS_Modbus
         {
             ListenerInfo listenerInfo;
 
-            // Only a copy of the struct is changed here and it is not written back, so the stored
-            // count stays where it was.
+            // The struct is changed as a copy, so the new count is written back into the table.
             if(listenersInfoList.Contains(_portNo))
             {
                 listenerInfo = (ListenerInfo)listenersInfoList[_portNo];
                 listenerInfo.UpdateNoofClients(1);
+                listenersInfoList[_portNo] = listenerInfo;
             }
             else
             {
@@ -89,9 +90,10 @@ namespace ARTS_Modbus
             {
                 ListenerInfo listenerInfo = (ListenerInfo)listenersInfoList[_portNo];
 
-                // The count is changed on a copy, so only a stored count already at or below zero
-                // closes the listener.
+                // The count is changed on a copy and written back; the last user closes the
+                // listener.
                 listenerInfo.UpdateNoofClients(-1);
+                listenersInfoList[_portNo] = listenerInfo;
                 if (listenerInfo.GetClientsNo() <= 0)
                 {
                     Listener listener = listenerInfo.GetListener();
@@ -135,6 +137,7 @@ namespace ARTS_Modbus
                 switch (connection.Process())
                 {
                     case Connection.ProcessResult.RemoveConn:
+                        connection.connSocket.Close();
                         connectionInfoList.RemoveAt(i);
                         break;
                     case Connection.ProcessResult.FrameReady:

@@ -8,6 +8,12 @@ namespace ARTS_Modbus
     {
         public AppLayer.ReturnCode Process(byte[] _recv, RTU _rtu, RequestInfo _requestInfo)
         {
+            //verify request length
+            if (_recv.Length < 5)
+            {
+                ExceptionResponse exceptionResponse = new ExceptionResponse(0x8f, 0x03, _requestInfo, _rtu);
+                return AppLayer.ReturnCode.OK;
+            }
             // Payload layout: start address, coil count, byte count, then packed coil bits.
             int startAddr = _recv[0] * 256 + _recv[1];
             int cdNo = _recv[2] * 256 + _recv[3];
@@ -40,10 +46,10 @@ namespace ARTS_Modbus
                 ExceptionResponse exceptionResponse = new ExceptionResponse(0x8f, 0x03, _requestInfo, _rtu);
                 return AppLayer.ReturnCode.OK;
             }
-            if (byteCount != _recv.Count() - 5)
+            if (byteCount != _recv.Count() - 5 || byteCount < (cdNo + 7) / 8)
             {
                 // The byte count must equal exactly the number of bytes left after the 5-byte
-                // header.
+                // header, and hold a bit for every coil.
                 ExceptionResponse exceptionResponse = new ExceptionResponse(0x8f, 0x03, _requestInfo, _rtu);
                 return AppLayer.ReturnCode.OK;
             }

@@ -6,6 +6,12 @@ namespace ARTS_Modbus
     {
         public AppLayer.ReturnCode Process(byte[] _recv, RTU _rtu, RequestInfo _requestInfo)
         {
+            //verify request length
+            if (_recv.Length < 5)
+            {
+                ExceptionResponse exceptionResponse = new ExceptionResponse(0x90, 0x03, _requestInfo, _rtu);
+                return AppLayer.ReturnCode.OK;
+            }
             // The payload starts after the function code: address, quantity, byte count, then
             // big-endian values. Bytes 00 0A 00 02 04 write two registers from address 10.
             int startAddr = _recv[0] * 256 + _recv[1];

@@ -6,6 +6,12 @@ namespace ARTS_Modbus
     {
         public AppLayer.ReturnCode Process(byte[] _recv, RTU _rtu, RequestInfo _requestInfo)
         {
+            //verify request length
+            if (_recv.Length < 9)
+            {
+                ExceptionResponse exceptionResponse = new ExceptionResponse(0x97, 0x03, _requestInfo, _rtu);
+                return AppLayer.ReturnCode.OK;
+            }
             //read hold starting address
             int readStartAddr = _recv[0] * 256 + _recv[1];
             //read quatity

@@ -49,9 +49,10 @@ namespace ARTS_Modbus
                 return AppLayer.ReturnCode.OK;
 			}
 			//verify if registers requested are within bounds
-			if (nop > 2000 || nop < 1)
+			if (nop > 125 || nop < 1)
 			{
-                // The count must be between 1 and 2000 inclusive, otherwise code 3 is returned.
+                // The count must be between 1 and 125 inclusive, so the byte count fits in its one
+                // byte; otherwise code 3 is returned.
                 er = new ExceptionResponse(3 + 128, 3, _requestInfo, _rtu);
                 return AppLayer.ReturnCode.OK;
 			}

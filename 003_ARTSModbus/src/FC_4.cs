@@ -9,6 +9,12 @@ namespace ARTS_Modbus
             int startAddr;
             int regNo;
 
+            //verify request length
+            if (_recv.Length < 4)
+            {
+                ExceptionResponse exceptionResponse = new ExceptionResponse(0x84, 0x03, _requestInfo, _rtu);
+                return AppLayer.ReturnCode.OK;
+            }
             // The start address and quantity are big-endian 16-bit fields.
             startAddr = _recv[0] * 256 + _recv[1];
             regNo = _recv[2] * 256 + _recv[3];
@@ -33,9 +39,10 @@ namespace ARTS_Modbus
             }
 
             //verify the quatity
-            if ((regNo > 2000) || (regNo < 1))
+            if ((regNo > 125) || (regNo < 1))
             {
-                // The quantity must be 1 to 2000. Anything else gets exception 3.
+                // The quantity must be 1 to 125, so the byte count fits in its one byte. Anything
+                // else gets exception 3.
                 ExceptionResponse exceptionResponse = new ExceptionResponse(0x84, 0x03, _requestInfo, _rtu);
                 return AppLayer.ReturnCode.OK;
             }

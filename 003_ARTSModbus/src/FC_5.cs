@@ -10,6 +10,12 @@ namespace ARTS_Modbus
             int reqAddress;
             int param;
 
+            //verify request length
+            if (_recv.Length < 4)
+            {
+                ExceptionResponse exceptionResponse = new ExceptionResponse(0x85, 0x03, _requestInfo, _rtu);
+                return AppLayer.ReturnCode.OK;
+            }
             // The address and value are both big-endian 16-bit fields.
             reqAddress = _recv[0] * 256 + _recv[1];
             param = _recv[2] * 256 + _recv[3];

@@ -53,9 +53,9 @@ namespace ARTS_Modbus
 
        public AppLayer.ReturnCode Process(byte[] _recvdData, RequestInfo _requestInfo)
        {
-            // Eight bytes or fewer cannot hold a function code plus data (the code sits at offset
-            // 7), so exception 1 is sent with function code 128; the request still reports OK.
-            if (_recvdData.Count() <= 8)
+            // Fewer than eight bytes cannot hold a function code (it sits at offset 7), so
+            // exception 1 is sent with function code 128; the request still reports OK.
+            if (_recvdData.Count() < 8)
             {
               ExceptionResponse exceptFC = new ExceptionResponse(128, 1, _requestInfo, null);
               return AppLayer.ReturnCode.OK;

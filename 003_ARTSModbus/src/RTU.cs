@@ -47,7 +47,7 @@ namespace ARTS_Modbus
 
        private void InitRTU(int _unitID1)
        {
-            eventQueue = new Queue();
+            eventQueue = SynchQueue.Create();
             eventQeueSignal = new AutoResetEvent(false);
             debugDelegateList = new Hashtable();
             rtuKey = Guid.NewGuid();

@@ -24,7 +24,9 @@ namespace ARTS_Modbus
         /// </summary>
         public void AddEvent(object _eventData)
         {
-            //we have to check the size
+            //we have to check the size; the lock keeps a reader from emptying the queue between
+            // the check and the drop
+            lock (soeData.SyncRoot)
             if (soeData.Count >= maxSize)
                 soeData.Dequeue();
 
@@ -41,6 +43,7 @@ namespace ARTS_Modbus
             _soe = new ArrayList();
 
             // Reading drains the queue, so each event is returned only once.
+            lock (soeData.SyncRoot)
             while (soeData.Count > 0)
 			{
                 GeneralDef.SOEDataElement currSoE = (GeneralDef.SOEDataElement)soeData.Dequeue();

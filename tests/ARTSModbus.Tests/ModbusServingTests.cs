@@ -1,4 +1,6 @@
 using System;
+using System.Net.Sockets;
+using ARTS_Modbus;
 using ARTS_MODIntf;
 using Xunit;
 
@@ -69,10 +71,27 @@ namespace ARTSModbus.Tests
             Assert.Equal(new byte[] { 0x8F, 3 }, fixture.Ask(2, 15, 0, 0, 0, 4, 2, 0x0F));
             Assert.Equal(new byte[] { 0x90, 3 }, fixture.Ask(2, 16, 0, 0, 0, 1, 4, 0, 1));
             Assert.Equal(new byte[] { 0x85, 3 }, fixture.Ask(2, 5, 0, 0, 0x12, 0x34));
+            // a frame too short for its fields, and FC15 with 4 coils but no data byte
+            foreach (byte fc in new byte[] { 4, 5, 6, 15, 16, 23 })
+                Assert.Equal(new byte[] { (byte)(fc | 0x80), 3 }, fixture.Ask(2, fc, 0, 0));
+            Assert.Equal(new byte[] { 0x8F, 3 }, fixture.Ask(2, 15, 0, 0, 0, 4, 0));
             // a code with no handler, and the handlers that refuse by design
             Assert.Equal(new byte[] { 0x89, 1 }, fixture.Ask(2, 9, 0, 0, 0, 1));
+            Assert.Equal(new byte[] { 0x87, 1 }, fixture.Ask(2, 7));
             foreach (byte fc in new byte[] { 7, 8, 11, 12, 17, 20, 21, 24, 43 })
                 Assert.Equal(new byte[] { (byte)(fc | 0x80), 1 }, fixture.Ask(2, fc, 0, 0, 0, 1));
+        }
+
+        [Fact]
+        public void AListenerSharedByTwoUsersStaysOpenUntilBothClose()
+        {
+            const int port = ServerFixture.ModbusPort + 1;
+            ConnectionManager.gRef.OpenListener(port);
+            ConnectionManager.gRef.OpenListener(port);
+            ConnectionManager.gRef.CloseListener(port);
+            new TcpClient("127.0.0.1", port).Close();
+            ConnectionManager.gRef.CloseListener(port);
+            Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", port));
         }
 
         [Fact]
