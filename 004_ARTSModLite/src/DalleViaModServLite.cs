@@ -24,8 +24,7 @@ namespace ARTS_ModLite
 
 			bool mres;
 			// Taking initial ownership of a named mutex makes a second instance in the same
-			// session fail here; the mutex is held for the object's life and never released in the
-			// shown code.
+			// session fail here; the mutex is held for the object's life and released by ShutDown.
 			appMutex = new Mutex (true, ModuleName, out mres);
 			if (!mres)
 			{
@@ -80,6 +79,8 @@ namespace ARTS_ModLite
 		public void ShutDown ()
 		{
 			connectionManager.CloseListener (modbusTCPPrort);
+			appMutex.ReleaseMutex ();
+			appMutex.Close ();
 		}
 
 		public IRTULink CreateRTULink ()
