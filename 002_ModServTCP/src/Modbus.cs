@@ -43,7 +43,7 @@ namespace ModServTCP
             try
             {
                 // Port 502 is the standard Modbus TCP port. On failure the constructor returns
-                // early, leaving modServ, rtuLink and advAppLink null.
+                // early, leaving modServ, rtuLink and advAppLink null, and Program.Main ends.
                 modServ = new ARTS_ModLite.DalleViaModServLite(502, 65535, true, "YOUR_LICENSEE_NAME", "YOUR_LICENSE_KEY", 0, out autoOn);
             }
             catch (Exception e)
@@ -73,10 +73,16 @@ namespace ModServTCP
                 }
                 Simul_Manager.gRef.Process();
                 gRef.modServ.Process();
-                // Keys and Values are copied from the same unchanged Hashtable, so they enumerate
-                // in the same order and index i pairs a Guid with its unit ID.
-                ArrayList rtuList = new ArrayList(gRef.rtuList.Values);
-                ArrayList uIDList = new ArrayList(gRef.rtuList.Keys);
+                // Keys and Values are copied under the table's lock, which AddRTU and DeleteRTU
+                // also take, so they enumerate in the same order and index i pairs a Guid with its
+                // unit ID.
+                ArrayList rtuList;
+                ArrayList uIDList;
+                lock (gRef.rtuList.SyncRoot)
+                {
+                    rtuList = new ArrayList(gRef.rtuList.Values);
+                    uIDList = new ArrayList(gRef.rtuList.Keys);
+                }
                 GeneralDef.DataType dtTyp;
                 int address;
                 int val;
@@ -177,7 +183,8 @@ namespace ModServTCP
 
             // Recorded only after all four event groups succeeded, so the other methods never see
             // a half-configured unit.
-            rtuList.Add(_uID, guid);
+            lock (rtuList.SyncRoot)
+                rtuList.Add(_uID, guid);
             
             return true;
         }
@@ -191,7 +198,8 @@ namespace ModServTCP
                 return false;
             Guid guid = (Guid)rtuList[_uID];
             rtuLink.Destroy(guid);
-            rtuList.Remove(_uID);
+            lock (rtuList.SyncRoot)
+                rtuList.Remove(_uID);
             return true;
         }
         public void DeleteAllRTUs()

@@ -18,6 +18,9 @@ namespace ModServTCP
             Simul_Manager simMgr = new Simul_Manager();
             NoteManager noteMgr = new NoteManager();
             Modbus mbsInfc = new Modbus();
+            // Without the server there is nothing to poll or serve, and the box has told the user.
+            if (mbsInfc.modServ == null)
+                return;
             Thread pollThred = new Thread(new ThreadStart(Modbus.ProcessModbus));
             pollThred.Start();
             Application.Run(new MainWindow());

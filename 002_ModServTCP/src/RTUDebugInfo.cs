@@ -65,9 +65,9 @@ namespace ModServTCP
                 if (this.freezeCheckBox.Checked)
                     return;
 
-                // DateTime's default string has no milliseconds, so they are appended; 5 ms shows
-                // as ".5", not ".005".
-                string sTime = _time + "." + _time.Millisecond.ToString();
+                // DateTime's default string has no milliseconds, so they are appended as three
+                // digits; 5 ms shows as ".005".
+                string sTime = _time + "." + _time.Millisecond.ToString("000");
                 string sDirection;
                 switch (_msgDir)
                 {

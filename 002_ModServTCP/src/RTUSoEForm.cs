@@ -31,6 +31,9 @@ namespace ModServTCP
 
         GeneralDef.DataType currentDataType;
         int currentAddress;
+        // The point whose history the table shows, as it was when Update filled it.
+        GeneralDef.DataType soeDataType;
+        int soeAddress;
 
         protected override void Dispose(bool disposing)
         {
@@ -294,6 +297,8 @@ namespace ModServTCP
          ArrayList soeData = Modbus.gRef.GetSOE(uid, currentDataType, currentAddress);
 
          soeListView.Items.Clear();
+         soeDataType = currentDataType;
+         soeAddress = currentAddress;
 
          for (int i = 0; i < soeData.Count; i++)
          {
@@ -306,8 +311,8 @@ namespace ModServTCP
             int tmp = (int)(pointSOEDE.value);
 
             ListViewItem lvi = new ListViewItem();
-            // Milliseconds are appended without padding: 5 ms appears as ".5" and 50 ms as ".50".
-            lvi.Text = soeDE.eventTime.ToString() + "." + soeDE.eventTime.Millisecond.ToString();
+            // Milliseconds are appended as three digits: 5 ms appears as ".005".
+            lvi.Text = soeDE.eventTime.ToString() + "." + soeDE.eventTime.Millisecond.ToString("000");
             lvi.SubItems.Add(tmp.ToString());
             // Inserting at the top shows the events in the reverse of the order GetSOE returns
             // them.
@@ -333,8 +338,8 @@ namespace ModServTCP
          // Overwrites any existing file.
          StreamWriter file = new StreamWriter(_fileName, false);
 
-         // Rows are written in display order. Type and address come from the selection at save
-         // time, not from when the list was filled.
+         // Rows are written in display order. Type and address are those of the point the list
+         // was filled for, not the selection at save time.
          file.WriteLine("Point Type, Index, Time, Value");
          for (int i = 0; i < soeListView.Items.Count; i++)
          {
@@ -344,7 +349,7 @@ namespace ModServTCP
             ListViewItem.ListViewSubItem lviSubValue = lvi.SubItems[1];
 
             string dataTypeStr;
-            switch (currentDataType)
+            switch (soeDataType)
             {
                case GeneralDef.DataType.DiscreteInput:
                   dataTypeStr = "Discrete Input";
@@ -363,7 +368,7 @@ namespace ModServTCP
                   break;
             }
             string line = dataTypeStr+",";
-            line = line+ currentAddress.ToString() + ","
+            line = line+ soeAddress.ToString() + ","
                + lviSubTime.Text + ","
                + lviSubValue.Text;
 

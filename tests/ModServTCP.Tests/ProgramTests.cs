@@ -125,6 +125,8 @@ namespace ModServTCP.Tests
             fixture.AddRTU(5, 4);
             Modbus.gRef.SetValue(5, GeneralDef.DataType.HoldingRegister, 3, 5);
             Modbus.gRef.SetValue(5, GeneralDef.DataType.HoldingRegister, 3, 5);
+            // early in a second, so the time has fewer than 100 milliseconds
+            ProgramFixture.WaitFor(() => DateTime.Now.Millisecond < 20, 2000);
             Modbus.gRef.SetValue(5, GeneralDef.DataType.HoldingRegister, 3, 6);
             fixture.ClickForRTU(5, "soeMenuItem");
             RTUSoEForm soeForm = fixture.OpenForm<RTUSoEForm>(f => true);
@@ -135,6 +137,7 @@ namespace ModServTCP.Tests
                 ((Button)soeForm.Controls.Find("updateButton", true)[0]).PerformClick();
                 ListView list = (ListView)soeForm.Controls.Find("soeListView", true)[0];
                 string[] cells = list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+                Assert.Matches(@"\.\d{3}$", list.Items[0].Text);
                 soeForm.Close();
                 return cells;
             });
@@ -157,6 +160,8 @@ namespace ModServTCP.Tests
             Assert.Equal("Server to Client", fixture.OnUI(() => Cell(list, 0, 1)));
             Assert.Equal("4", fixture.OnUI(() => Cell(list, 0, 2)));
             Assert.StartsWith("00 00 00 00 00 06 06 04", fixture.OnUI(() => Cell(list, 1, 3)));
+            fixture.OnUI(() => debugForm.DbgMsgHandler(new DateTime(2026, 1, 1, 10, 0, 0, 5), GeneralDef.MessageDir.CtoS, 6, 4, new byte[] { 4 }));
+            Assert.EndsWith(".005", fixture.OnUI(() => Cell(list, 0, 0)));
             fixture.ClickForRTU(6, "deleteMenuItem");
             Assert.Null(fixture.OpenForm<RTUDebugInfo>(f => f.uid == 6));
         }
