@@ -14,7 +14,7 @@ namespace ARTS_ModLite
 		public static string ModuleName = "DalleViaModServLite"; // used for the instance mutex and when logging
 
 		Mutex appMutex;
-		int modbusTCPPrort;
+		int modbusTCPPort;
 
 		AdvAppLinks advAppLink;
 
@@ -32,7 +32,7 @@ namespace ARTS_ModLite
 				throw mIExc;
 			}
 
-			modbusTCPPrort = _modbusTCPPort;
+			modbusTCPPort = _modbusTCPPort;
 
 			try
 			{
@@ -42,7 +42,7 @@ namespace ARTS_ModLite
 				license = new Lisencing (_noofRTUs, _advancedApplications, _clientID, ModuleName, _license, out _licenseValid);
 				rtuManager = new RTUManager ();
 				connectionManager = new ConnectionManager (_serverOptions);
-				connectionManager.OpenListener (modbusTCPPrort);
+				connectionManager.OpenListener (modbusTCPPort);
 
 				advAppLink = new AdvAppLinks ();
 			}
@@ -78,7 +78,7 @@ namespace ARTS_ModLite
 
 		public void ShutDown ()
 		{
-			connectionManager.CloseListener (modbusTCPPrort);
+			connectionManager.CloseListener (modbusTCPPort);
 			appMutex.ReleaseMutex ();
 			appMutex.Close ();
 		}

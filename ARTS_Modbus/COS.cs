@@ -25,10 +25,10 @@ namespace ARTS_Modbus
 		public COS( )
 		{
 			// Starting the count at zero and taking the start time from the local clock.
-			InitCOC();
+			InitCOS();
 		}
 
-		public void InitCOC()
+		public void InitCOS()
 		{
 			cosStartTime = DateTime.Now;
 			cosNo = 0;
@@ -45,7 +45,7 @@ namespace ARTS_Modbus
 		public void UpdateCOS()
 		{
 			// When the uint counter reaches its maximum it wraps to 0. The rollover flag stays set
-			// until InitCOC runs again.
+			// until InitCOS runs again.
 			if (cosNo == System.UInt32.MaxValue)
 			{
 				cosRollover = true;

@@ -128,7 +128,7 @@ namespace ARTS_Modbus
             {
                 int rxNo;
                 byte[] rxBuff;
-                int transID_0, transID_1, ipAddrLastSeg, unitID, portNo;
+                int transID_0, transID_1, ipAddrLastSeg, unitID, rtuID;
                 byte[] modbusMsg;
                 RTU rtu;
 
@@ -153,9 +153,9 @@ namespace ARTS_Modbus
                             case HeaderError.None:
                                 // With IP-based addressing on, the last octet of the peer address
                                 // chooses the unit; otherwise the unit ID byte does.
-                                portNo = (ipAddrLastSeg == -1) ? unitID : ipAddrLastSeg;
+                                rtuID = (ipAddrLastSeg == -1) ? unitID : ipAddrLastSeg;
 
-                                if(!RTUManager.gRef.GetRTU(portNo, out rtu))
+                                if(!RTUManager.gRef.GetRTU(rtuID, out rtu))
                                 {
                                     break;
                                 }
@@ -166,7 +166,7 @@ namespace ARTS_Modbus
                                 }
 
                                 Request request = new Request(rtu);
-                                RequestInfo info = new RequestInfo(transID_0, transID_1, portNo, unitID, connection);
+                                RequestInfo info = new RequestInfo(transID_0, transID_1, rtuID, unitID, connection);
 
                                 // An exception from a request is swallowed so that one bad frame
                                 // does not stop polling the other connections.

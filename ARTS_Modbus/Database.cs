@@ -16,7 +16,7 @@ namespace ARTS_Modbus
         /// <summary>
         /// First data base. Contains all the bit object values with read/write access.
         /// </summary>
-        private DatabaseElement[] disctreteInputs;
+        private DatabaseElement[] discreteInputs;
 
         /// <summary>
         /// Second data base. Contains all the bit object values with Read/write access.
@@ -75,7 +75,7 @@ namespace ARTS_Modbus
             // Every table gets 65536 elements, so the default sizes cover the full 16-bit address
             // range.
             rtu = _rtu;
-            disctreteInputs = new DatabaseElement[NoofDataObjects];
+            discreteInputs = new DatabaseElement[NoofDataObjects];
             coils = new DatabaseElement[NoofDataObjects];
             inputRegisters = new DatabaseElement[NoofDataObjects];
             holdingRegisters = new DatabaseElement[NoofDataObjects];
@@ -97,7 +97,7 @@ namespace ARTS_Modbus
             // All four tables are created with read/write access, including the discrete inputs
             // and input registers.
             for (int i = 0; i < diDBSize; i++)
-                disctreteInputs[i] = new DatabaseElement(DatabaseElement.AccessType.ReadWrite);
+                discreteInputs[i] = new DatabaseElement(DatabaseElement.AccessType.ReadWrite);
 
             for (int i = 0; i < cDBSize; i++)
                 coils[i] = new DatabaseElement(DatabaseElement.AccessType.ReadWrite);
@@ -122,7 +122,7 @@ namespace ARTS_Modbus
             // Each size here is both the array length and the active size. Callers must pass
             // non-negative sizes.
             rtu = _rtu;
-            disctreteInputs = new DatabaseElement[_diSz];
+            discreteInputs = new DatabaseElement[_diSz];
             coils = new DatabaseElement[_coilSz];
             inputRegisters = new DatabaseElement[_irSz];
             holdingRegisters = new DatabaseElement[_hrSz];
@@ -158,7 +158,7 @@ namespace ARTS_Modbus
                 case GeneralDef.DataType.DiscreteInput:    //correct storage
                     if (_address >= diDBSize)
                         return false;
-                    dbElement = disctreteInputs[_address];
+                    dbElement = discreteInputs[_address];
                     return dbElement.Read(out _value);
                 case GeneralDef.DataType.HoldingRegister:  //correct storage
                     if (_address >= hrDBSize)
@@ -199,7 +199,7 @@ namespace ARTS_Modbus
                 case GeneralDef.DataType.DiscreteInput:
                     if (_address >= diDBSize)
                         return false;
-                    dbElement = disctreteInputs[_address];
+                    dbElement = discreteInputs[_address];
                     break;
                 case GeneralDef.DataType.HoldingRegister:
                     if (_address >= hrDBSize)
@@ -249,7 +249,7 @@ namespace ARTS_Modbus
             switch (_dataType)
             {
                 case GeneralDef.DataType.DiscreteInput:
-                    if (_size > disctreteInputs.Length)
+                    if (_size > discreteInputs.Length)
                         return false;
                      diDBSize = _size;
                     break;
@@ -469,7 +469,7 @@ namespace ARTS_Modbus
                 case GeneralDef.DataType.DiscreteInput:
                     if (_address >= diDBSize)
                         return false;
-                    dbElement = disctreteInputs[_address];
+                    dbElement = discreteInputs[_address];
                     break;
                 case GeneralDef.DataType.HoldingRegister:
                     if (_address >= hrDBSize)
@@ -510,7 +510,7 @@ namespace ARTS_Modbus
                 case GeneralDef.DataType.DiscreteInput:
                     if (_address >= diDBSize)
                         return false;
-                    _dbElement = disctreteInputs[_address];
+                    _dbElement = discreteInputs[_address];
                     break;
                 case GeneralDef.DataType.HoldingRegister:
                     if (_address >= hrDBSize)

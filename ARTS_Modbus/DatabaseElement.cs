@@ -78,7 +78,7 @@ namespace ARTS_Modbus
 
        public void InitCOS()
        {
-         cos.InitCOC();
+         cos.InitCOS();
        }
 
        public void SetTag(bool _tagStatus)

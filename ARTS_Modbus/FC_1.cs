@@ -24,8 +24,8 @@ namespace ARTS_Modbus
                 return AppLayer.ReturnCode.OK;
             }
 
-            int _startAddress = _recv[0] * 256 + _recv[1];
-            int _quantityOfPts = _recv[2] * 256 + _recv[3];
+            int startAddress = _recv[0] * 256 + _recv[1];
+            int quantityOfPts = _recv[2] * 256 + _recv[3];
             Database database = _rtu.GetDatabase();
 
             int dbSize = 0;
@@ -42,7 +42,7 @@ namespace ARTS_Modbus
 
             // This range check runs before the quantity check, so an oversized quantity that also
             // overruns the table reports an address error.
-            if (_startAddress + _quantityOfPts > dbSize)
+            if (startAddress + quantityOfPts > dbSize)
             {
                 ExceptionResponse response =
                     new ExceptionResponse(129,
@@ -53,7 +53,7 @@ namespace ARTS_Modbus
             }
 
             // 2000 bits is the most one reply can carry, filling 250 bytes.
-            if (_quantityOfPts > 2000 || _quantityOfPts < 1)
+            if (quantityOfPts > 2000 || quantityOfPts < 1)
             {
                 ExceptionResponse response =
                     new ExceptionResponse(129,
@@ -67,13 +67,13 @@ namespace ARTS_Modbus
 
             // Rounds up to whole bytes: 10 bits need 2 bytes, and the unused high bits of the last
             // byte stay 0.
-            int respLen = (int)Math.Ceiling((double)_quantityOfPts / 8);
+            int respLen = (int)Math.Ceiling((double)quantityOfPts / 8);
 
             byte[] respData = new byte[respLen];
 
-            for (int i = 0; i < _quantityOfPts; i++)
+            for (int i = 0; i < quantityOfPts; i++)
             {
-                database.ReadData(GeneralDef.DataType.Coil, _startAddress + i, out data);
+                database.ReadData(GeneralDef.DataType.Coil, startAddress + i, out data);
 
                 byte bitToMask = 1;
                 int modIndex = (i % 8);
@@ -86,7 +86,7 @@ namespace ARTS_Modbus
             }
 
 
-            ReadResponse response2 = new ReadResponse((int)GeneralDef.DataType.Coil,
+            ReadResponse response2 = new ReadResponse(1,
                                                       respLen,
                                                       respData,
                                                       _requestInfo,

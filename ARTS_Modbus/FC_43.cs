@@ -98,7 +98,7 @@ namespace ARTS_Modbus
             {
                 sendInfo[8 + i] = (byte)(StrAry[i]);
             }
-            ReadDeviceIDReasponse nPackage = new ReadDeviceIDReasponse(43, sendInfo, _requestInfo, _rtu);
+            ReadDeviceIDResponse nPackage = new ReadDeviceIDResponse(43, sendInfo, _requestInfo, _rtu);
             return AppLayer.ReturnCode.OK;
         }
     }

@@ -20,35 +20,35 @@ namespace ARTS_Modbus
        private Database database;
        private Hashtable obj;
        private bool privateObjFlag;
-       private int uintID;
+       private int unitID;
        private Guid rtuKey;
        private Queue eventQueue;
        /// <summary>
        /// Auto-reset, so one Set releases a single waiter; WaitonEventQueue checks the count first
        /// so queued events are not missed after a signal was consumed.
        /// </summary>
-       private AutoResetEvent eventQeueSignal;
+       private AutoResetEvent eventQueueSignal;
        private bool enDisFlag;
        private RequestCOS  fcCOS;
        private RequestSOE  fcSOE;
        private Hashtable debugDelegateList;
 
-       public RTU(int _unitID1)
+       public RTU(int _unitID)
        {
           database = new Database(this);
-          InitRTU(_unitID1);
+          InitRTU(_unitID);
        }
 
-       public RTU(int _unitID1, int _diSz, int _coilSz, int _irSz, int _hrSz)
+       public RTU(int _unitID, int _diSz, int _coilSz, int _irSz, int _hrSz)
        {
           database = new Database(this, _diSz, _coilSz, _irSz, _hrSz);
-          InitRTU(_unitID1);
+          InitRTU(_unitID);
        }
 
-       private void InitRTU(int _unitID1)
+       private void InitRTU(int _unitID)
        {
             eventQueue = SynchQueue.Create();
-            eventQeueSignal = new AutoResetEvent(false);
+            eventQueueSignal = new AutoResetEvent(false);
             debugDelegateList = new Hashtable();
             rtuKey = Guid.NewGuid();
             obj = new Hashtable();
@@ -58,7 +58,7 @@ namespace ARTS_Modbus
             for (int i = 0; i < 255; i++)
                 obj.Add(i, NullObjDesc);
             privateObjFlag = false;
-            uintID = _unitID1;
+            unitID = _unitID;
             enDisFlag = false;
             fcCOS = new RequestCOS();
             fcSOE = new RequestSOE();
@@ -114,7 +114,7 @@ namespace ARTS_Modbus
             if (GetEnable() == false)
                 return;
             eventQueue.Enqueue(_eventInfo);
-            eventQeueSignal.Set();
+            eventQueueSignal.Set();
         }
 
         public bool WaitonEventQueue(TimeSpan _timeout)
@@ -122,7 +122,7 @@ namespace ARTS_Modbus
             if (eventQueue.Count > 0)
                 return true;
             // False on timeout; true means at least one Set happened since the last wait.
-            return eventQeueSignal.WaitOne(_timeout, false);
+            return eventQueueSignal.WaitOne(_timeout, false);
         }
 
         public bool DeQueueEvent(out EventElement _eventInfo)
@@ -207,11 +207,11 @@ namespace ARTS_Modbus
         /// </summary>
         public void InvokeDebug(int _fc, MessageDir _dir, byte[] _msg)
         {
-          ArrayList recipantsList = new ArrayList(debugDelegateList.Values);
-          foreach (DebugMessageHandler recipant in recipantsList)
+          ArrayList recipientsList = new ArrayList(debugDelegateList.Values);
+          foreach (DebugMessageHandler recipient in recipientsList)
           {
               DateTime msgTime  = DateTime.Now;
-              recipant(msgTime, _dir, uintID, _fc, _msg);
+              recipient(msgTime, _dir, unitID, _fc, _msg);
           }
         }
     }

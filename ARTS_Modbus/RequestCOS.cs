@@ -55,7 +55,7 @@ namespace ARTS_Modbus
                 return false;
 
             COS cos = (COS)fcMatrix[_fc];
-            cos.InitCOC();
+            cos.InitCOS();
 
             return true;
         }

@@ -237,7 +237,7 @@ namespace ModServTCP
         {
             int uid;
             if (GetSelectedUID(out uid))
-                Modbus.gRef.ResetRTUGOS(uid);
+                Modbus.gRef.ResetRTUCOS(uid);
         }
 
         private void rtuInfoMenuItem_Click(object sender, EventArgs e)

@@ -250,11 +250,11 @@ namespace ModServTCP
         public ArrayList GetRTUUIDList(RTUEnableStatus _rtuEnSts)
         {
             ArrayList uids = new ArrayList();   
-            ArrayList uidss = new ArrayList(rtuList.Keys);
-            ArrayList uidsv = new ArrayList(rtuList.Values);
-            for (int i = 0; i < uidss.Count; i++)
+            ArrayList uidKeys = new ArrayList(rtuList.Keys);
+            ArrayList guidValues = new ArrayList(rtuList.Values);
+            for (int i = 0; i < uidKeys.Count; i++)
             {
-                Guid uid = (Guid)uidsv[i];
+                Guid uid = (Guid)guidValues[i];
                 bool enFlag;
                 if (!rtuLink.GetRTUEnableStatus(uid, out enFlag))
                     enFlag = false;
@@ -262,14 +262,14 @@ namespace ModServTCP
                 { 
                     case RTUEnableStatus.En:
                         if (enFlag)
-                            uids.Add(uidss[i]);
+                            uids.Add(uidKeys[i]);
                         break;
                     case RTUEnableStatus.Dis:
                         if (!enFlag)
-                            uids.Add(uidss[i]);
+                            uids.Add(uidKeys[i]);
                         break;
                     case RTUEnableStatus.Both:
-                        uids.Add(uidss[i]);
+                        uids.Add(uidKeys[i]);
                         break;
                 }
             }
@@ -334,7 +334,7 @@ namespace ModServTCP
             }
             return valueArr;
         }
-        public void ResetRTUGOS(int _uid)
+        public void ResetRTUCOS(int _uid)
         {
             advAppLink.ClearPointChangeNoAll(_uid);
         }

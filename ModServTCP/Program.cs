@@ -21,8 +21,8 @@ namespace ModServTCP
             // Without the server there is nothing to poll or serve, and the box has told the user.
             if (mbsInfc.modServ == null)
                 return;
-            Thread pollThred = new Thread(new ThreadStart(Modbus.ProcessModbus));
-            pollThred.Start();
+            Thread pollThread = new Thread(new ThreadStart(Modbus.ProcessModbus));
+            pollThread.Start();
             Application.Run(new MainWindow());
         }
     }

@@ -15,17 +15,17 @@ namespace ModServTCP
         public RTUInfoForm()
         {
             InitializeComponent();
-            ArrayList _rtuList = Modbus.gRef.GetRTUUIDList(Modbus.RTUEnableStatus.Both);
+            ArrayList rtuList = Modbus.gRef.GetRTUUIDList(Modbus.RTUEnableStatus.Both);
 
             // Items are created first with the UID as their text, so the sub-items added below
             // fill the remaining columns in header order.
-            ListViewItem[] itemsArray = new ListViewItem[_rtuList.Count];
+            ListViewItem[] itemsArray = new ListViewItem[rtuList.Count];
             for (int i = 0; i < itemsArray.Count(); i++)
-                itemsArray[i] = new ListViewItem(_rtuList[i].ToString());
-            for (int i = 0; i < _rtuList.Count; i++)
+                itemsArray[i] = new ListViewItem(rtuList[i].ToString());
+            for (int i = 0; i < rtuList.Count; i++)
             {
                 bool enFlag;
-                int uid = (int)_rtuList[i];
+                int uid = (int)rtuList[i];
                 // A UID that is gone by the time of this lookup is shown as Disable.
                 if (!Modbus.gRef.GetRTUEnableStatus(uid, out enFlag))
                     enFlag = false;
@@ -46,13 +46,13 @@ namespace ModServTCP
                 irNo = temp.Count;
                 temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.HoldingRegister);
                 hrNo = temp.Count;
-                ListViewItem _item = itemsArray[i];
+                ListViewItem item = itemsArray[i];
                 
-                _item.SubItems.Add(enDis);
-                _item.SubItems.Add(diNo.ToString());
-                _item.SubItems.Add(cNo.ToString());
-                _item.SubItems.Add(irNo.ToString());
-                _item.SubItems.Add(hrNo.ToString());
+                item.SubItems.Add(enDis);
+                item.SubItems.Add(diNo.ToString());
+                item.SubItems.Add(cNo.ToString());
+                item.SubItems.Add(irNo.ToString());
+                item.SubItems.Add(hrNo.ToString());
                                
             }
             dataListView.Items.AddRange(itemsArray);

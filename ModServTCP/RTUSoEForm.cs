@@ -95,7 +95,7 @@ namespace ModServTCP
             this.addressTextBox.Name = "addressTextBox";
             this.addressTextBox.Size = new System.Drawing.Size(100, 20);
             this.addressTextBox.TabIndex = 3;
-            this.addressTextBox.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.addressTextBox.TextChanged += new System.EventHandler(this.addressTextBox_TextChanged);
             // 
             // pointAddressLabel
             // 
@@ -230,7 +230,7 @@ namespace ModServTCP
       /// Runs on every keystroke. Empty or non-numeric text, or a number outside int, raises the
       /// error box and keeps the previous address.
       /// </summary>
-      private void textBox1_TextChanged(object sender, EventArgs e)
+      private void addressTextBox_TextChanged(object sender, EventArgs e)
       {
          try
          {

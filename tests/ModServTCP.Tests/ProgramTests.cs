@@ -212,7 +212,7 @@ namespace ModServTCP.Tests
             Modbus.gRef.SetValue(9, GeneralDef.DataType.Coil, 1, 1);
             Modbus.gRef.SetValue(9, GeneralDef.DataType.Coil, 1, 0);
             Assert.Equal(new ArrayList { 0u, 2u }, Modbus.gRef.GetCOS(9, GeneralDef.DataType.Coil, Modbus.StsParamType.CoS));
-            Modbus.gRef.ResetRTUGOS(9);
+            Modbus.gRef.ResetRTUCOS(9);
             Assert.Equal(new ArrayList { 0u, 0u }, Modbus.gRef.GetCOS(9, GeneralDef.DataType.Coil, Modbus.StsParamType.CoS));
             Modbus.gRef.DeleteRTU(9);
         }

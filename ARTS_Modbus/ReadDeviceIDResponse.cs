@@ -3,9 +3,9 @@ using System.Linq;
 
 namespace ARTS_Modbus
 {
-    class ReadDeviceIDReasponse : Response
+    class ReadDeviceIDResponse : Response
     {
-        public ReadDeviceIDReasponse(int _functionCode, byte[] _data, RequestInfo _requestInfo, RTU _rtu)
+        public ReadDeviceIDResponse(int _functionCode, byte[] _data, RequestInfo _requestInfo, RTU _rtu)
             : base(_rtu)
         {
             // The frame is the function code followed by the data bytes, copied unchanged.
