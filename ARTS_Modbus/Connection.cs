@@ -131,9 +131,7 @@ namespace ARTS_Modbus
         public UInt32 GetBufferAvailableBytes()
         {
             // Socket.Available gives the same count as FIONREAD on every platform.
-            UInt32 bytesAvailable = (UInt32)connSocket.Available;
-
-            return bytesAvailable;
+            return (UInt32)connSocket.Available;
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace ARTS_Modbus
             // Convert.ToString turns null members into an empty string, so a missing inner
             // exception does not throw.
             Logger.gRef.Log(Logger.LogLevel.Exception, (int)Parameter.Inner, Convert.ToString(InnerException));
-            Logger.gRef.Log(Logger.LogLevel.Exception, (int)Parameter.Msg, Message.ToString());
+            Logger.gRef.Log(Logger.LogLevel.Exception, (int)Parameter.Msg, Message);
             Logger.gRef.Log(Logger.LogLevel.Exception, (int)Parameter.Source, Convert.ToString(Source));
             Logger.gRef.Log(Logger.LogLevel.Exception, (int)Parameter.Stack, Convert.ToString(StackTrace));
             Logger.gRef.Log(Logger.LogLevel.Exception, (int)Parameter.Target, Convert.ToString(TargetSite));

@@ -81,17 +81,6 @@ namespace ARTS_Modbus
                     return AppLayer.ReturnCode.OK;
                 }
 
-                if ((recNo + recLen) > database.GetFileSize(fileID))
-                {
-                    ExceptionResponse response = new ExceptionResponse(148,
-                                                                       (int)GeneralDef.ExceptionCode.Excep02,
-                                                                       _requestInfo,
-                                                                       _rtu);
-                    return AppLayer.ReturnCode.OK;
-                }
-
-                byte respLen = (byte)(recLen * 2);
-
                 // Each returned group starts with reference type 6 followed by the words high byte
                 // first; the group's own length byte is not written.
                 records.Add((byte)0x06);

@@ -17,7 +17,7 @@ namespace ARTS_Modbus
                 return AppLayer.ReturnCode.OK;
             }
             Database db = _rtu.GetDatabase();
-            int Recv_DataLen = (int)_recv[0];
+            int Recv_DataLen = _recv[0];
 
             // The first byte is the request data length, and it must lie between 7 and 245.
             if (Recv_DataLen < 7 || Recv_DataLen > 245)
@@ -34,20 +34,20 @@ namespace ARTS_Modbus
             // record and a record count. The header is followed by count × 2 bytes of data.
             while (Recv_Pointer < _recv.Length)
             {
-                int Recv_RefType = (int)_recv[Recv_Pointer + 0];
-                if (Recv_RefType != (int)(6))
+                int Recv_RefType = _recv[Recv_Pointer + 0];
+                if (Recv_RefType != 6)
                 {
                     ExceptionResponse er = new ExceptionResponse(21 + 128, 2, _requestInfo, _rtu);
                     return AppLayer.ReturnCode.OK;
                 }
-                int Recv_FileNo = (int)_recv[Recv_Pointer + 1] * 256 + (int)_recv[Recv_Pointer + 2];
+                int Recv_FileNo = _recv[Recv_Pointer + 1] * 256 + _recv[Recv_Pointer + 2];
                 if (db.VerifyFileID(Recv_FileNo) == false)
                 {
                     ExceptionResponse er = new ExceptionResponse(21 + 128, 2, _requestInfo, _rtu);
                     return AppLayer.ReturnCode.OK;
                 }
-                int Recv_DataFirst = (int)_recv[Recv_Pointer + 3] * 256 + (int)_recv[Recv_Pointer + 4];
-                int Recv_DataQty = (int)_recv[Recv_Pointer + 5] * 256 + (int)_recv[Recv_Pointer + 6];
+                int Recv_DataFirst = _recv[Recv_Pointer + 3] * 256 + _recv[Recv_Pointer + 4];
+                int Recv_DataQty = _recv[Recv_Pointer + 5] * 256 + _recv[Recv_Pointer + 6];
 
                 // The records first through first + count must fit in the file. Any existing file
                 // reports 10000 records.
@@ -61,14 +61,11 @@ namespace ARTS_Modbus
 
                 Recv_Pointer += nBasicPacketLength;
 
-                // request check pass
-                byte sendDataLen = (byte)(Recv_DataQty * 2);
-
                 for (int i = 0; i < Recv_DataQty; i++)
                 {
                     // Record values arrive high byte first. Record i is written at index first +
                     // i.
-                    int nRegValue = (int)_recv[Recv_Pointer] * 256 + (int)_recv[Recv_Pointer + 1];
+                    int nRegValue = _recv[Recv_Pointer] * 256 + _recv[Recv_Pointer + 1];
                     db.WriteRecord(Recv_FileNo, i + Recv_DataFirst, nRegValue);
                     Recv_Pointer += 2;
                 }

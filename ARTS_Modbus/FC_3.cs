@@ -68,8 +68,8 @@ namespace ARTS_Modbus
 				db.ReadData(GeneralDef.DataType.HoldingRegister, sa + i, out outVal);
 				// Each register is sent high byte first. A stored value of 0x1234 becomes the
 				// bytes 0x12, 0x34.
-				messageBody[2 * i] = (byte)(((short)outVal & 0xFF00) >> 8);
-				messageBody[2 * i + 1] = (byte)(((short)outVal & 0x00FF));
+				messageBody[2 * i] = (byte)((outVal & 0xFF00) >> 8);
+				messageBody[2 * i + 1] = (byte)(outVal & 0x00FF);
 			}
             ReadResponse rr = new ReadResponse(3, sizeOfData, messageBody, _requestInfo, _rtu);
             return AppLayer.ReturnCode.OK;

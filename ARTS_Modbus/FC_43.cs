@@ -22,14 +22,14 @@ namespace ARTS_Modbus
 
             const byte g_nDalleViaModDef_SF = 0x0E;
             
-            int Recv_SF = (int)_recv[0];
-            if (Recv_SF != (int)g_nDalleViaModDef_SF)
+            int Recv_SF = _recv[0];
+            if (Recv_SF != g_nDalleViaModDef_SF)
             {
                 ExceptionResponse er = new ExceptionResponse(43 + 128, 1, _requestInfo, _rtu);
                 return AppLayer.ReturnCode.OK;
             }
-            int ID_UnitCode = (int)_recv[1];
-            int ID_OID = (int)_recv[2];
+            int ID_UnitCode = _recv[1];
+            int ID_OID = _recv[2];
 
             // Only unit codes 1 through 4 are accepted.
             if (ID_UnitCode < 1 || ID_UnitCode > 4)
@@ -83,10 +83,10 @@ namespace ARTS_Modbus
 
             sendInfo[0] = (byte)Recv_SF;
             sendInfo[1] = (byte)ID_UnitCode;
-            sendInfo[2] = (byte)BasicResponse;
-            sendInfo[3] = (byte)err_Flag;
-            sendInfo[4] = (byte)(ID_OID + (int)1);
-            sendInfo[5] = (byte)nMoreFollows;
+            sendInfo[2] = BasicResponse;
+            sendInfo[3] = err_Flag;
+            sendInfo[4] = (byte)(ID_OID + 1);
+            sendInfo[5] = nMoreFollows;
             sendInfo[6] = (byte)ID_OID;
 
             string StrOID = RTU.NullObjDesc;

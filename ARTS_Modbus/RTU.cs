@@ -210,8 +210,7 @@ namespace ARTS_Modbus
           ArrayList recipientsList = new ArrayList(debugDelegateList.Values);
           foreach (DebugMessageHandler recipient in recipientsList)
           {
-              DateTime msgTime  = DateTime.Now;
-              recipient(msgTime, _dir, unitID, _fc, _msg);
+              recipient(DateTime.Now, _dir, unitID, _fc, _msg);
           }
         }
     }

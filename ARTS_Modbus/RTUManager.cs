@@ -56,7 +56,6 @@ namespace ARTS_Modbus
            // also just returns false.
            if (rtuArr.Count >= maxRTUNo)
               return false;
-           _rtuKey = Guid.Empty;
            if (rtuArr.Contains(_unitID))
               return false;
            //create new RTU
@@ -75,7 +74,6 @@ namespace ARTS_Modbus
            _rtuKey = Guid.Empty;
            if (rtuArr.Count >= maxRTUNo)
               return false;
-           _rtuKey = Guid.Empty;
            if (rtuArr.Contains(_unitID))
               return false;
            //create new RTU

@@ -25,8 +25,6 @@ namespace ARTS_Modbus
             rtu = _rtu;
             if (NotCalledFlag)
              {
-               fcMatrix   = new Hashtable();
-
                fcMatrix = new Hashtable();
                fcMatrix.Add(1,  new FC_1());
                fcMatrix.Add(2,  new FC_2());

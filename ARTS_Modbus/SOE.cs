@@ -46,8 +46,7 @@ namespace ARTS_Modbus
             lock (soeData.SyncRoot)
             while (soeData.Count > 0)
 			{
-                GeneralDef.SOEDataElement currSoE = (GeneralDef.SOEDataElement)soeData.Dequeue();
-                _soe.Add(currSoE);
+                _soe.Add(soeData.Dequeue());
 			}
             
         }

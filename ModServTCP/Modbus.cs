@@ -46,7 +46,7 @@ namespace ModServTCP
                 // early, leaving modServ, rtuLink and advAppLink null, and Program.Main ends.
                 modServ = new ARTS_ModLite.DalleViaModServLite(502, 65535, true, "YOUR_LICENSEE_NAME", "YOUR_LICENSE_KEY", 0, out autoOn);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 MessageBox.Show("No network interface card installed!", "Attention", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -318,7 +318,7 @@ namespace ModServTCP
                 uint cos;
                 bool rollover;
                 DateTime stTime;
-                bool ret = advAppLink.ReadPointChangeNo(_uid, _type, i, out cos, out rollover, out stTime);
+                advAppLink.ReadPointChangeNo(_uid, _type, i, out cos, out rollover, out stTime);
                 switch (_stsType)
                 {
                     case StsParamType.CoS:

@@ -506,7 +506,7 @@ namespace ModServTCP
             ListViewItem item = _rtuDataForm.dataListView.Items[_address];
             // Rows are looked up by position, so _address must be below the current row count or
             // the indexer throws.
-            ListViewItem.ListViewSubItem subItem = item.SubItems[(int)ValueCol];
+            ListViewItem.ListViewSubItem subItem = item.SubItems[ValueCol];
 
             // Leaves the cell untouched when the value has not changed.
             if(subItem.Text != _val.ToString())

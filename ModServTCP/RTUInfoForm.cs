@@ -35,17 +35,12 @@ namespace ModServTCP
                 else
                     enDis = "Disable";
                 int diNo, cNo, irNo, hrNo;
-                ArrayList temp;
                 // Counts come from reading every point of each type, so units with large databases
                 // make this form slow to open.
-                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.DiscreteInput);
-                diNo = temp.Count;
-                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.Coil);
-                cNo = temp.Count;
-                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.InputRegister);
-                irNo = temp.Count;
-                temp = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.HoldingRegister);
-                hrNo = temp.Count;
+                diNo = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.DiscreteInput).Count;
+                cNo = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.Coil).Count;
+                irNo = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.InputRegister).Count;
+                hrNo = Modbus.gRef.GetDataValues(uid, ARTS_MODIntf.GeneralDef.DataType.HoldingRegister).Count;
                 ListViewItem item = itemsArray[i];
                 
                 item.SubItems.Add(enDis);

@@ -34,15 +34,10 @@ namespace ModServTCP
                 if (!Modbus.gRef.GetRTUEnableStatus(uid, out rtuInfo.enableStatus))
                     rtuInfo.enableStatus = false;
 
-                ArrayList temp;
-                temp = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.DiscreteInput);
-                rtuInfo.diNo = temp.Count;
-                temp = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.Coil);
-                rtuInfo.cNo = temp.Count;
-                temp = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.InputRegister);
-                rtuInfo.irNo = temp.Count;
-                temp = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.HoldingRegister);
-                rtuInfo.hrNo = temp.Count;
+                rtuInfo.diNo = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.DiscreteInput).Count;
+                rtuInfo.cNo = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.Coil).Count;
+                rtuInfo.irNo = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.InputRegister).Count;
+                rtuInfo.hrNo = Modbus.gRef.GetDataValues(uid, GeneralDef.DataType.HoldingRegister).Count;
 
                 rtuList.Add(rtuInfo);
             }

@@ -307,13 +307,11 @@ namespace ModServTCP
             // eventData must hold a PointSOEDataElement, otherwise the cast throws
             // InvalidCastException.
             GeneralDef.PointSOEDataElement pointSOEDE = (GeneralDef.PointSOEDataElement)soeDE.eventData;
-            
-            int tmp = (int)(pointSOEDE.value);
 
             ListViewItem lvi = new ListViewItem();
             // Milliseconds are appended as three digits: 5 ms appears as ".005".
             lvi.Text = soeDE.eventTime.ToString() + "." + soeDE.eventTime.Millisecond.ToString("000");
-            lvi.SubItems.Add(tmp.ToString());
+            lvi.SubItems.Add(pointSOEDE.value.ToString());
             // Inserting at the top shows the events in the reverse of the order GetSOE returns
             // them.
             soeListView.Items.Insert(0, lvi);
