@@ -201,9 +201,9 @@ namespace ARTS_Modbus
             _ipAddrLastSeg = -1;
             _unitID = -1;
 
-            // Option bit 1 turns on addressing by the last octet of the peer address; a segment
-            // that cannot be parsed becomes unit 0.
-            if ( (serverOptions & 1) != 0)
+            // The IPtoRTUAddr option turns on addressing by the last octet of the peer address; a
+            // segment that cannot be parsed becomes unit 0.
+            if ( (serverOptions & (int)GeneralDef.ServerOptions.IPtoRTUAddr) != 0)
             {
                 string ipAddr = ((IPEndPoint)_connection.connSocket.RemoteEndPoint).Address.ToString();
                 int pos = ipAddr.LastIndexOf('.');

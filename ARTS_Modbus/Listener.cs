@@ -12,8 +12,8 @@ namespace ARTS_Modbus
         {
           port = _port;
           listenSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-          // Address 0 binds all local IPv4 interfaces.
-          IPEndPoint endPoint = new IPEndPoint(0, port);
+          // IPAddress.Any binds all local IPv4 interfaces.
+          IPEndPoint endPoint = new IPEndPoint(IPAddress.Any, port);
           listenSocket.Bind(endPoint);
           // Non-blocking, so Process returns at once; Accept throws when nothing is pending, which
           // is reported as false.

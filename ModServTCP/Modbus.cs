@@ -44,7 +44,7 @@ namespace ModServTCP
             {
                 // Port 502 is the standard Modbus TCP port. On failure the constructor returns
                 // early, leaving modServ, rtuLink and advAppLink null, and Program.Main ends.
-                modServ = new ARTS_ModLite.DalleViaModServLite(502, 65535, true, "YOUR_LICENSEE_NAME", "YOUR_LICENSE_KEY", 0, out autoOn);
+                modServ = new ARTS_ModLite.DalleViaModServLite(502, 65535, true, "YOUR_LICENSEE_NAME", "YOUR_LICENSE_KEY", (int)GeneralDef.ServerOptions.None, out autoOn);
             }
             catch (Exception)
             {
@@ -91,7 +91,7 @@ namespace ModServTCP
                     Guid uid = (Guid)rtuList[i];
                     // A zero timeout makes PopEvent return at once when nothing is queued, so an
                     // idle unit cannot stall the loop.
-                    while (gRef.rtuLink.PopEvent(uid, out dtTyp, out address, out val, TimeSpan.FromMilliseconds(0.0)))
+                    while (gRef.rtuLink.PopEvent(uid, out dtTyp, out address, out val, TimeSpan.Zero))
                     {
                         int UID = (int)uIDList[i];
                         MainWindow.gRef.UpdateData(UID, dtTyp, address, val);

@@ -19,7 +19,7 @@ namespace RemoteLink
             int seconds = _args.Length > 2 ? int.Parse(_args[2]) : 60;
 
             bool licenseValid;
-            DalleViaModServLite modServ = new DalleViaModServLite(modbusPort, 1, false, "Example", "NONE", 0, out licenseValid);
+            DalleViaModServLite modServ = new DalleViaModServLite(modbusPort, 1, false, "Example", "NONE", (int)GeneralDef.ServerOptions.None, out licenseValid);
             RemoteServer host = new RemoteServer(httpPort, "DalleVia-ModServ");
 
             IRTULink rtuLink = new ChannelManager("127.0.0.1", httpPort).GetRTULink();
